@@ -1,0 +1,156 @@
+using System;
+using System.Collections.Generic;
+using Windows.Devices.Enumeration;
+
+namespace wup1
+{
+  internal partial class BleDeviceWatcher : IDisposable
+  {
+    internal delegate void DeviceEventHandler<T>(T args);
+
+    private Dictionary<string, DeviceInformation> _knownDevices;
+    private Dictionary<string, DeviceInformation> _unknownDevices;
+    private DeviceWatcher _deviceWatcher;
+    private bool _disposed;
+    /// <summary>
+    /// Get a boolean indicating whether is enumerating ble device.
+    /// </summary>
+    public bool IsEnumerating => _deviceWatcher != null;
+
+    internal event DeviceEventHandler<DeviceInformation> Added;
+    internal event DeviceEventHandler<DeviceInformation> Updated;
+    internal event DeviceEventHandler<DeviceInformation> Removed;
+
+    public BleDeviceWatcher()
+    {
+      _knownDevices = new Dictionary<string, DeviceInformation>();
+      _unknownDevices = new Dictionary<string, DeviceInformation>();
+    }
+
+    public DeviceInformation FindDeviceById(string id)
+    {
+      _knownDevices.TryGetValue(id, out DeviceInformation result);
+      return result;
+    }
+    public DeviceInformation FindDeviceByName(string name)
+    {
+      foreach (DeviceInformation command in _knownDevices.Values)
+      {
+        if (command.Name.Equals(name))
+        {
+          return command;
+        }
+      }
+      return null;
+    }
+
+    /// <summary>
+    /// Begin watching for ble device.
+    /// </summary>
+    public void Start()
+    {
+      string[] requestedProperties = { "System.Devices.Aep.DeviceAddress", "System.Devices.Aep.IsConnected", "System.Devices.Aep.Bluetooth.Le.IsConnectable" };
+      string aqsAllBluetoothLEDevices = "(System.Devices.Aep.ProtocolId:=\"{bb7bb05e-5972-42b5-94fc-76eaa7084d49}\")";
+
+      _deviceWatcher =
+          DeviceInformation.CreateWatcher(
+              aqsAllBluetoothLEDevices,
+              requestedProperties,
+              DeviceInformationKind.AssociationEndpoint);
+
+      // Register event handlers before starting the watcher.
+      // Added, Updated and Removed are required to get all nearby devices
+      _deviceWatcher.Added += DeviceWatcher_Added;
+      _deviceWatcher.Updated += DeviceWatcher_Updated;
+      _deviceWatcher.Removed += DeviceWatcher_Removed;
+
+      // Start over with an empty collection.
+      _knownDevices.Clear();
+      _unknownDevices.Clear();
+
+      _deviceWatcher.Start();
+    }
+
+    private void DeviceWatcher_Added(DeviceWatcher sender, DeviceInformation deviceInfo)
+    {
+      if (_knownDevices.ContainsKey(deviceInfo.Id) || (sender != _deviceWatcher))
+        return;
+
+      // Device name should not be blank.
+      if (deviceInfo.Name != string.Empty)
+      {
+        _knownDevices.Add(deviceInfo.Id, deviceInfo);
+
+        Added?.Invoke(deviceInfo);
+      }
+      else
+      {
+        _unknownDevices.Add(deviceInfo.Id, deviceInfo);
+      }
+    }
+
+    private void DeviceWatcher_Updated(DeviceWatcher sender, DeviceInformationUpdate deviceInfoUpdate)
+    {
+      if (sender != _deviceWatcher)
+        return;
+
+      if (_knownDevices.TryGetValue(deviceInfoUpdate.Id, out DeviceInformation deviceInfo))
+      {
+        deviceInfo.Update(deviceInfoUpdate);
+
+        Updated?.Invoke(deviceInfo);
+      }
+      else if (_unknownDevices.TryGetValue(deviceInfoUpdate.Id, out deviceInfo))
+      {
+        deviceInfo.Update(deviceInfoUpdate);
+
+        // If device was previously unknown, named (possibly after pairing) should be added to device list
+        if (deviceInfo.Name != string.Empty)
+        {
+          _unknownDevices.Remove(deviceInfo.Id);
+          _knownDevices.Add(deviceInfo.Id, deviceInfo);
+
+          Added?.Invoke(deviceInfo);
+        }
+      }
+    }
+
+    private void DeviceWatcher_Removed(DeviceWatcher sender, DeviceInformationUpdate deviceInfoUpdate)
+    {
+      if (sender != _deviceWatcher)
+        return;
+
+      if (_knownDevices.TryGetValue(deviceInfoUpdate.Id, out DeviceInformation deviceInfo))
+      {
+        _knownDevices.Remove(deviceInfoUpdate.Id);
+
+        Removed?.Invoke(deviceInfo);
+      }
+      else
+      {
+        _unknownDevices.Remove(deviceInfoUpdate.Id);
+      }
+    }
+
+    protected void Dispose(bool disposing)
+    {
+      if (!_disposed)
+      {
+        if (disposing)
+        {
+          Stop();
+
+          _knownDevices.Clear();
+          _unknownDevices.Clear();
+        }
+
+        _disposed = true;
+      }
+    }
+    public void Dispose()
+    {
+      Dispose(true);
+      GC.SuppressFinalize(this);
+    }
+  }
+}

@@ -1,0 +1,4 @@
+namespace wup1
+{
+  public delegate void DeviceInfoChangedEventHandler(string id, string Name);
+}
