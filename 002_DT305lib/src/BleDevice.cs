@@ -54,6 +54,17 @@ namespace wup1
         _selectedService = null;
       }
     }
+    public void DisposeDevice()
+    {
+      DisposeService();
+
+      if (_bluetoothLeDevice != null)
+      {
+        _bluetoothLeDevice.ConnectionStatusChanged -= _bluetoothLeDevice_ConnectionStatusChanged;
+        _bluetoothLeDevice.Dispose();
+        _bluetoothLeDevice = null;
+      }
+    }
     public virtual void Update(DeviceInformationUpdate deviceInfoUpdate)
     {
       DeviceInformation.Update(deviceInfoUpdate);

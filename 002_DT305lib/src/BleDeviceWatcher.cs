@@ -71,6 +71,21 @@ namespace wup1
       _deviceWatcher.Start();
     }
 
+    /// <summary>
+    /// Stop watching for ble device.
+    /// </summary>
+    public void Stop()
+    {
+      if (_deviceWatcher == null)
+        return;
+
+      _deviceWatcher.Added -= DeviceWatcher_Added;
+      _deviceWatcher.Updated -= DeviceWatcher_Updated;
+      _deviceWatcher.Removed -= DeviceWatcher_Removed;
+      _deviceWatcher.Stop();
+      _deviceWatcher = null;
+    }
+
     private void DeviceWatcher_Added(DeviceWatcher sender, DeviceInformation deviceInfo)
     {
       if (_knownDevices.ContainsKey(deviceInfo.Id) || (sender != _deviceWatcher))

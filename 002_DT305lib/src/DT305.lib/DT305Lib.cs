@@ -12,11 +12,6 @@ using Windows.Storage.Streams;
 
 namespace io.DT305
 {
-    public delegate void SearchingDeviceStatusUpdatedHandler(EDeviceInfoChangedType type, string id, string name);
-
-    // Definition for the connection status change event.
-    public delegate void ConnectionStatusChangedHandler(bool connected);
-
     public partial class DT305Lib : IDisposable
     {
         private const int MillisecondsTimeoutConstant = 5_000;
@@ -314,7 +309,7 @@ namespace io.DT305
         {
             var str = await GetSetting(ESettings.SensorType);
 
-            return str == "00" ? ESensorType.EnterDropOff : ESensorType.LeaveRelease;
+            return str == "00" ? ESensorType.NormalOpen : ESensorType.NormalClose;
         }
 
         public async Task<bool> SetWithSensor(bool withSensor)
@@ -695,6 +690,15 @@ namespace io.DT305
             }
 
             return false;
+        }
+
+        private void UnloadGattCharacteristics()
+        {
+            if (_characteristics.Read != null)
+                _characteristics.Read.ValueChanged -= Characteristic_ValueChanged;
+
+            _characteristics.Read = null;
+            _characteristics.Write = null;
         }
 
         public bool ReConnectService()
