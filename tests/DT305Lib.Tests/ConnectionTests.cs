@@ -62,6 +62,16 @@ namespace DT305Lib.Tests
             }
         }
 
+        [Fact]
+        public async Task Commands_fail_before_connecting()
+        {
+            using (var dt305 = new io.DT305.DT305Lib())
+            {
+                Assert.False(await dt305.OpenDrawer());
+                Assert.StartsWith("Write value to device failed", dt305.ErrorMessage);
+            }
+        }
+
         [Theory]
         [InlineData(0, 10, 0, 10.0)]
         [InlineData(10, 10, 20, 10.0)]
