@@ -35,10 +35,11 @@ namespace WindowsRuntime
                 string line;
                 while ((line = Console.In.ReadLine()) != null)
                 {
-                    if (line.Trim() == "open" || line.Trim() == "close")
+                    var hand = line.Trim();
+                    if (hand == "open" || hand == "close")
                     {
                         foreach (var drawer in InRange.OfType<SimulatedDT305>())
-                            drawer.MoveByHand(line.Trim() == "open");
+                            drawer.MoveByHand(hand == "open");
                     }
                 }
             }) { IsBackground = true }.Start();
