@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using Windows.Devices.Enumeration;
 
@@ -8,8 +9,8 @@ namespace wup1
   {
     internal delegate void DeviceEventHandler<T>(T args);
 
-    private Dictionary<string, DeviceInformation> _knownDevices;
-    private Dictionary<string, DeviceInformation> _unknownDevices;
+    private ConcurrentDictionary<string, DeviceInformation> _knownDevices;
+    private ConcurrentDictionary<string, DeviceInformation> _unknownDevices;
     private DeviceWatcher _deviceWatcher;
     private bool _disposed;
     /// <summary>
@@ -23,8 +24,8 @@ namespace wup1
 
     public BleDeviceWatcher()
     {
-      _knownDevices = new Dictionary<string, DeviceInformation>();
-      _unknownDevices = new Dictionary<string, DeviceInformation>();
+      _knownDevices = new ConcurrentDictionary<string, DeviceInformation>();
+      _unknownDevices = new ConcurrentDictionary<string, DeviceInformation>();
     }
 
     public DeviceInformation FindDeviceById(string id)
@@ -94,13 +95,13 @@ namespace wup1
       // Device name should not be blank.
       if (deviceInfo.Name != string.Empty)
       {
-        _knownDevices.Add(deviceInfo.Id, deviceInfo);
+        _knownDevices.TryAdd(deviceInfo.Id, deviceInfo);
 
         Added?.Invoke(deviceInfo);
       }
       else
       {
-        _unknownDevices.Add(deviceInfo.Id, deviceInfo);
+        _unknownDevices.TryAdd(deviceInfo.Id, deviceInfo);
       }
     }
 
@@ -122,8 +123,8 @@ namespace wup1
         // If device was previously unknown, named (possibly after pairing) should be added to device list
         if (deviceInfo.Name != string.Empty)
         {
-          _unknownDevices.Remove(deviceInfo.Id);
-          _knownDevices.Add(deviceInfo.Id, deviceInfo);
+          _unknownDevices.TryRemove(deviceInfo.Id, out _);
+          _knownDevices.TryAdd(deviceInfo.Id, deviceInfo);
 
           Added?.Invoke(deviceInfo);
         }
@@ -137,13 +138,13 @@ namespace wup1
 
       if (_knownDevices.TryGetValue(deviceInfoUpdate.Id, out DeviceInformation deviceInfo))
       {
-        _knownDevices.Remove(deviceInfoUpdate.Id);
+        _knownDevices.TryRemove(deviceInfoUpdate.Id, out _);
 
         Removed?.Invoke(deviceInfo);
       }
       else
       {
-        _unknownDevices.Remove(deviceInfoUpdate.Id);
+        _unknownDevices.TryRemove(deviceInfoUpdate.Id, out _);
       }
     }
 

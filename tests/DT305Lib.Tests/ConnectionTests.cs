@@ -47,6 +47,10 @@ namespace DT305Lib.Tests
                 Assert.False(dt305.IsConnected);
                 Assert.True(statuses.TryTake(out connected, 5000));
                 Assert.False(connected);
+
+                dt305.Dispose();
+                Assert.False(await dt305.ConnectByName("DT305-SIM1", 5000));
+                Assert.StartsWith("Exception: ", dt305.ErrorMessage);
             }
         }
 

@@ -167,6 +167,7 @@ namespace io.DT305
             }
             catch (Exception ex)
             {
+                result = false;
                 ErrorMessage = "Exception: " + ex.Message;
             }
             finally
