@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Concurrent;
-using System.Collections.Generic;
 using Windows.Devices.Enumeration;
 
 namespace wup1
