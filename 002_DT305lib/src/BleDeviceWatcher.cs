@@ -135,10 +135,8 @@ namespace wup1
       if (sender != _deviceWatcher)
         return;
 
-      if (_knownDevices.TryGetValue(deviceInfoUpdate.Id, out DeviceInformation deviceInfo))
+      if (_knownDevices.TryRemove(deviceInfoUpdate.Id, out DeviceInformation deviceInfo))
       {
-        _knownDevices.TryRemove(deviceInfoUpdate.Id, out _);
-
         Removed?.Invoke(deviceInfo);
       }
       else
