@@ -243,9 +243,7 @@ namespace io.DT305
             
             if (isSent)
             {
-                var value = "";
-                
-				result = await Task.Run(() => WaitForDeviceResponse(out value));
+				result = await Task.Run(() => WaitForDeviceResponse(out _));
             }
 
             return result;
@@ -262,9 +260,7 @@ namespace io.DT305
 
 			if (isSent)
 			{
-				var value = "";
-                
-				result = await Task.Run(() => WaitForDeviceResponse(out value));
+				result = await Task.Run(() => WaitForDeviceResponse(out _));
 			}
 
 			return result;
@@ -293,9 +289,7 @@ namespace io.DT305
             
             if (isSent)
             {
-                var value = "";
-                
-                result = await Task.Run(() => WaitForDeviceResponse(out value));
+                result = await Task.Run(() => WaitForDeviceResponse(out _));
             }
 
             return result;
@@ -408,8 +402,7 @@ namespace io.DT305
 
 			if (isSent)
             {
-                var value1 = "";
-                result = await Task.Run(() => WaitForDeviceResponse(out value1));
+                result = await Task.Run(() => WaitForDeviceResponse(out _));
             }
 
             return result;
@@ -434,7 +427,7 @@ namespace io.DT305
 			if (WriteToDevice(buffer))
             {
                 var value = "";
-                var ok = await Task.Run(() => WaitForDeviceResponse(out value));
+                await Task.Run(() => WaitForDeviceResponse(out value));
                 return value;
             }
 
@@ -485,9 +478,7 @@ namespace io.DT305
             
 			if (isSent)
 			{
-				var value = "";
-				
-				result = await Task.Run(() => WaitForDeviceResponse(out value));
+				result = await Task.Run(() => WaitForDeviceResponse(out _));
 			}
 
 			return result;
@@ -507,9 +498,7 @@ namespace io.DT305
             
 			if (isSent)
 			{
-				var value = "";
-				
-				result = await Task.Run(() => WaitForDeviceResponse(out value));
+				result = await Task.Run(() => WaitForDeviceResponse(out _));
 			}
 
 			return result;
@@ -556,7 +545,7 @@ namespace io.DT305
 			if (WriteToDevice(buffer))
             {
                 var value = "";
-                var ok = await Task.Run(() => WaitForDeviceResponse(out value));
+                await Task.Run(() => WaitForDeviceResponse(out value));
 
                 if (value == "00")
                     status = EDrawerStatus.Closed;
@@ -874,9 +863,6 @@ namespace io.DT305
                     // get param
                     var param = new byte[_stream.Length - 3];
 					Array.Copy(fullcmd, 2, param, 0, param.Length);
-
-					var rawValue = new byte[_stream.Length];
-                    Array.Copy(fullcmd, rawValue, _stream.Length);
 
                     // Reset the memory stream for the next response action.
                     _stream.Position = 0;
