@@ -321,12 +321,12 @@ namespace io.DT305
 
         public async Task<bool> SetAlertEnabled(bool enabled)
         {
-            return await SetSetting(ESettings.AlerEnabled, (byte)(enabled ? 0xFF : 0x00));
+            return await SetSetting(ESettings.AlertEnabled, (byte)(enabled ? 0xFF : 0x00));
         }
 
         public async Task<bool> GetAlertEnabled()
         {
-            var str = await GetSetting(ESettings.AlerEnabled);
+            var str = await GetSetting(ESettings.AlertEnabled);
 
             return str != "00" ? true : false;
         }
@@ -978,7 +978,7 @@ namespace io.DT305
             SensorType = 0x00,
             SensorExisted = 0x01,
             OpenRemindTimeout = 0x02,
-            AlerEnabled = 0x03,
+            AlertEnabled = 0x03,
             AlertTimeout = 0x04
         }
     }
