@@ -34,11 +34,11 @@ namespace wup1
     }
     public DeviceInformation FindDeviceByName(string name)
     {
-      foreach (DeviceInformation command in _knownDevices.Values)
+      foreach (DeviceInformation deviceInfo in _knownDevices.Values)
       {
-        if (command.Name.Equals(name))
+        if (deviceInfo.Name.Equals(name))
         {
-          return command;
+          return deviceInfo;
         }
       }
       return null;

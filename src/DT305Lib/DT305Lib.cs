@@ -389,11 +389,11 @@ namespace io.DT305
             Array.Copy(param.ToAsciiBytes(), 0, buffer, 2, 2);
             Array.Copy(value.ToAsciiBytes(), 0, buffer, 5, 2);
 
-            byte mm = 0;
+            byte checksum = 0;
             for (var m = 1; m <= 6; m++)
-                mm += buffer[m];
+                checksum += buffer[m];
 
-            Array.Copy(mm.ToAsciiBytes(), 0, buffer, 7, 2);
+            Array.Copy(checksum.ToAsciiBytes(), 0, buffer, 7, 2);
 
             ClearError();
 
@@ -601,21 +601,21 @@ namespace io.DT305
         {
             _waitReplyCount++;
             
-			var resetEvent = _notifyDataReadyEvent.WaitOne(WaitForResponseTimeoutMs);
+			var result = _notifyDataReadyEvent.WaitOne(WaitForResponseTimeoutMs);
             
 			value = "";
             
 			try
             {
-                if (resetEvent == true)
+                if (result == true)
                 {
-                    resetEvent = _repliedArgs.Result;
+                    result = _repliedArgs.Result;
                     var param = _repliedArgs.Parameter;
                     _repliedArgs = null;
 
                     if (param != null)
                     {
-                        if (resetEvent == true)
+                        if (result == true)
                         {
                             value = Encoding.ASCII.GetString(param);
                         }
@@ -637,7 +637,7 @@ namespace io.DT305
             }
             catch (Exception ex)
             {
-                resetEvent = false;
+                result = false;
                 ErrorMessage = $"Exception when waiting for responses:[{ex.Message}].";
             }
             finally
@@ -645,7 +645,7 @@ namespace io.DT305
                 _waitReplyCount--;
             }
 
-            return resetEvent;
+            return result;
         }
 
         private bool WriteToDevice(byte[] buffer)
