@@ -525,20 +525,20 @@ namespace DT305Demo
 
         private void numAlertTimeout_ValueChanged(object sender, EventArgs e)
         {
-            var obj = new AlertTimeout()
+            var timeout = new AlertTimeout()
             {
                 RawValue = (byte)numAlertTimeout.Value,
             };
-            lblAlertTimeout.Text = $"= {obj.ValueInSecond} sec";
+            lblAlertTimeout.Text = $"= {timeout.ValueInSecond} sec";
         }
 
         private void numOpenRemindTimeout_ValueChanged(object sender, EventArgs e)
         {
-            var obj = new OpenRemindTimeout()
+            var timeout = new OpenRemindTimeout()
             {
                 RawValue = (byte)numOpenRemindTimeout.Value,
             };
-            lblOpenRemindTimeout.Text = $"= {obj.ValueInSecond} sec";
+            lblOpenRemindTimeout.Text = $"= {timeout.ValueInSecond} sec";
         }
 
         private void Form1_FormClosing(object sender, FormClosingEventArgs e)
